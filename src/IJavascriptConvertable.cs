@@ -1,0 +1,9 @@
+using System;
+
+namespace SiliverlightJavascriptIntelli
+{
+    public interface IJavascriptConvertable
+    {
+        String ToJavascript();
+    }
+}
