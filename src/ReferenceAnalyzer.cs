@@ -16,7 +16,7 @@ namespace SiliverlightJavascriptIntelli
 
         public static readonly List<string> RemoveFromString = new List<string>();
 
-        private static string referencePath = "~/../../../reference/";
+        private static string referencePath = Properties.Settings.Default.ReferencePath;
         private static string extension = ".htm";
         private static string xmlHeader = "<?xml version=\"1.0\" encoding=\"utf-8\" ?> ";
 

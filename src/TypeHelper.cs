@@ -1,7 +1,7 @@
 /*
  * Maps runtime types from the plug-in assembly to the type names used in the generated script, and
- * answers questions about them. agClrAssembly loads that assembly from a fixed path on first use
- * and caches it. The subclass tests look up their base types in it by full name. The name lookups
+ * answers questions about them. agClrAssembly loads that assembly from the AgClrPath setting on
+ * first use and caches it. The subclass tests look up their base types in it by full name. The name lookups
  * read only KnownTypesAfterDiscovery, so that list must be filled before they run.
  */
 using System;
@@ -24,7 +24,7 @@ namespace SiliverlightJavascriptIntelli
       get
       {
         if (_agClrAssembly == null)
-          _agClrAssembly = Assembly.LoadFrom("C:\\Program Files\\Microsoft Silverlight\\agclr.dll");
+          _agClrAssembly = Assembly.LoadFrom(Properties.Settings.Default.AgClrPath);
         return _agClrAssembly;
       }
     }

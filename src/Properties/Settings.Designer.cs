@@ -12,5 +12,23 @@ namespace SiliverlightJavascriptIntelli.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("C:\\Program Files\\Microsoft Silverlight\\agclr.dll")]
+        public string AgClrPath {
+            get {
+                return ((string)(this["AgClrPath"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("~/../../../reference/")]
+        public string ReferencePath {
+            get {
+                return ((string)(this["ReferencePath"]));
+            }
+        }
     }
 }
