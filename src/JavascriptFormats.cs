@@ -18,7 +18,7 @@ namespace SiliverlightJavascriptIntelli
     
 {0}.prototype.remove_{1} = function(eventId) {
     /// <summary>{2}</summary>
-    /// <param name=""eventId"" type=""Number"">eventId returned from add_{0}</param>
+    /// <param name=""eventId"" type=""Number"">eventId returned from add_{1}</param>
     TypeSafety({""Number"" : eventId});
     this.element.removeEventListener(""{1}"", eventId);
 }" + BreakLine;
