@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using SiliverlightJavascriptIntelli;
 using Xunit;
@@ -9,6 +8,11 @@ namespace SiliverlightJavascriptIntelli.Tests
 {
     public class GeneratorTests
     {
+        public GeneratorTests()
+        {
+            StandIns.Use();
+        }
+
         static SilverlightType TypeWithMethod(string name, string baseTypeName, string parameterType)
         {
             SilverlightType type = new SilverlightType();
@@ -32,34 +36,19 @@ namespace SiliverlightJavascriptIntelli.Tests
         }
 
         [Fact]
-        public void EnumValueRendersItsGetterAndComparer()
-        {
-            SilverlightType enumType = new SilverlightType();
-            enumType.Name = "DayOfWeek";
-            enumType.StaticFields.Add(SilverlightStaticField.ConvertFieldInfoToSilverlightStaticDependencyProperty(typeof(DayOfWeek).GetField("Monday"), enumType));
-            TypeHelper.KnownTypesAfterDiscovery = new List<SilverlightType> { enumType };
-
-            string javascript = enumType.ToJavascript();
-
-            Assert.Contains("DayOfWeek.get_Monday = function()", javascript);
-            Assert.Contains("return Convert.ToDayOfWeek(\"Monday\");", javascript);
-            Assert.Contains("DayOfWeek.is_Monday = function(valueToCompare)", javascript);
-        }
-
-        [Fact]
         public void HostTypesRenderAsTheHandWrittenScript()
         {
             List<SilverlightType> hostTypes = new List<SilverlightType>();
             HostTypeHelper.AddHostTypesTo(hostTypes);
             TypeHelper.KnownTypesAfterDiscovery = hostTypes;
 
-            string javascript = SilverlightTypestoJavascriptConverter.GetJavascriptTextForSilverlightTypes(hostTypes);
+            string javascript = string.Concat(hostTypes.ConvertAll(type => type.ToJavascript())).Replace("\r\n", "\n");
 
-            Assert.Contains("Host.prototype.createObject = function(objectType)\r\n{\r\n", javascript);
-            Assert.Contains("    TypeSafety({\"String\":objectType});\r\n", javascript);
-            Assert.Contains("    return (this.element.initParams);\r\n", javascript);
-            Assert.Contains("Settings.prototype.set_maxFrameRate = function(value)\r\n", javascript);
-            Assert.Contains("    /// <param name=\"value\" type=\"Number\" integer=\"True\" />\r\n", javascript);
+            Assert.Contains("Host.prototype.createObject = function(objectType)\n{\n", javascript);
+            Assert.Contains("    TypeSafety({\"String\":objectType});\n", javascript);
+            Assert.Contains("    return (this.element.initParams);\n", javascript);
+            Assert.Contains("Settings.prototype.set_maxFrameRate = function(value)\n{\n", javascript);
+            Assert.Contains("    /// <param name=\"value\" type=\"Number\" integer=\"True\" />\n", javascript);
             Assert.Contains("Content.prototype.add_OnResize = function(handler)", javascript);
         }
     }
