@@ -10,68 +10,34 @@ namespace SiliverlightJavascriptIntelli
 {
     public class SilverlightStaticField : IJavascriptConvertable
     {
-        #region Constructors
-        public SilverlightStaticField(SilverlightType belongsTo)
-        {
-            this.belongsTo = belongsTo;
-        }
+        private SilverlightType belongsTo;
+        private string name;
+        private string type;
+        private bool isEnumValue;
 
         public static SilverlightStaticField ConvertFieldInfoToSilverlightStaticDependencyProperty(FieldInfo curFieldInfoToConvert, SilverlightType belongsTo)
         {
-            SilverlightStaticField ReturnValue = new SilverlightStaticField(belongsTo);
-            ReturnValue.Name = curFieldInfoToConvert.Name;
-            ReturnValue.Type = TypeHelper.ConvertTypeToString(curFieldInfoToConvert.FieldType);
-            ReturnValue.IsEnumValue = TypeHelper.IsEnum(curFieldInfoToConvert.FieldType);
+            SilverlightStaticField ReturnValue = new SilverlightStaticField();
+            ReturnValue.belongsTo = belongsTo;
+            ReturnValue.name = curFieldInfoToConvert.Name;
+            ReturnValue.type = TypeHelper.ConvertTypeToString(curFieldInfoToConvert.FieldType);
+            ReturnValue.isEnumValue = TypeHelper.IsEnum(curFieldInfoToConvert.FieldType);
             return ReturnValue;
         }
-        #endregion
 
-        #region Members
-        private SilverlightType belongsTo;
-
-        public SilverlightType BelongsTo
-        {
-            get { return belongsTo; }
-            set { belongsTo = value; }
-        }
-        private string name;
-
-        public string Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-        private string type;
-
-        public string Type
-        {
-            get { return type; }
-            set { type = value; }
-        }
-        private bool isEnumValue;
-
-        public bool IsEnumValue
-        {
-            get { return isEnumValue; }
-            set { isEnumValue = value; }
-        }
-        #endregion
-
-        #region ToJavascript
         public string ToJavascript()
         {
-            if (IsEnumValue)
-                return StringHelper.Format(JavascriptFormats.StaticEnumValue, Name, Type);
+            if (isEnumValue)
+                return StringHelper.Format(JavascriptFormats.StaticEnumValue, name, type);
             // The template adds the ending Property back after the name.
-            string nameWithoutProperty = Name.EndsWith("Property") ? Name.Substring(0, Name.Length - "Property".Length) : Name;
-            return StringHelper.Format(JavascriptFormats.StaticDependencyProperty, nameWithoutProperty, BelongsTo.Name, Type);
+            string nameWithoutProperty = name.EndsWith("Property") ? name.Substring(0, name.Length - "Property".Length) : name;
+            return StringHelper.Format(JavascriptFormats.StaticDependencyProperty, nameWithoutProperty, belongsTo.Name, type);
         }
-        #endregion
 
         public override bool Equals(object obj)
         {
             if (obj is SilverlightStaticField)
-                return this.Name == ((SilverlightStaticField)obj).Name && this.Type == ((SilverlightStaticField)obj).Type;
+                return this.name == ((SilverlightStaticField)obj).name && this.type == ((SilverlightStaticField)obj).type;
             else
                 return base.Equals(obj);
         }

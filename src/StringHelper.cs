@@ -12,17 +12,13 @@ namespace SiliverlightJavascriptIntelli
         private static readonly Regex numberedPlace = new Regex(@"\{(\d+)\}");
 
         /// <summary>
-        /// Puts each value in place of its number; a null value gives empty text, and a number
-        /// with no value is left as it is.
+        /// Puts each value in place of its number; a null value gives empty text.
         /// </summary>
         public static string Format(string template, params object[] values)
         {
             return numberedPlace.Replace(template, delegate(Match place)
             {
-                int index = int.Parse(place.Groups[1].Value);
-                if (index >= values.Length)
-                    return place.Value;
-                return Convert.ToString(values[index]);
+                return Convert.ToString(values[int.Parse(place.Groups[1].Value)]);
             });
         }
 
