@@ -62,7 +62,7 @@ namespace SiliverlightJavascriptIntelli
                 "\r\n" +
                 "function IsBoolean(value) \r\n" +
                 "{ \r\n" +
-                "    return (value != null) && ((value == true) || (value == false)); \r\n" +
+                "    return (value != null) && ((value === true) || (value === false)); \r\n" +
                 "}\r\n" +
                 "\r\n" +
                 "function HasElementProperty(value)\r\n" +
@@ -218,6 +218,7 @@ namespace SiliverlightJavascriptIntelli
     "    /// <param name=\"xamlContent\" type=\"String\" integer=\"False\" >The XAML content to add to the existing Silverlight object hierarchy.</param>   \r\n" +
     "    /// <param name=\"nameScope\" type=\"Boolean\" integer=\"False\" >Determines whether to create x:Name references in XAML content that do not conflict with other named elements. The nameScope parameter is optional, and its value defaults to false if not specified.</param>   \r\n" +
     "    /// <returns type=\"DependencyObject\" integer=\"False\" />   \r\n" +
+    "    if (nameScope == null) nameScope = false;\r\n" +
     "    TypeSafety({\"String\":xamlContent, \"Boolean\":nameScope});\r\n" +
     "    return Convert.ToDependencyObject(this.element.createFromXaml(xamlContent, nameScope));\r\n" +
     "}\r\n" +

@@ -219,7 +219,7 @@ Convert.To{0} = function(javascriptObject)
         {
             get
             {
-                return "try\r\n{\r\n    if (Convert) \r\n\t    Convert = {};\r\n}\r\ncatch(ex)\r\n{\r\n    Convert = {};\r\n}\r\n\t";
+                return "try\r\n{\r\n    if (!Convert) \r\n\t    Convert = {};\r\n}\r\ncatch(ex)\r\n{\r\n    Convert = {};\r\n}\r\n\t";
             }
         }
 

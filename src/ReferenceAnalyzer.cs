@@ -65,7 +65,7 @@ namespace SiliverlightJavascriptIntelli
 
         private static string GetInheritedLongFileNameForProperty(object propertyName)
         {
-            string FileSearchFormat = prefix_property + "_*" + propertyName + extension;
+            string FileSearchFormat = prefix_property + "_*_" + propertyName + extension;
             foreach (string FileFound in Directory.GetFiles(referencePath, FileSearchFormat))
                 return Path.GetFileNameWithoutExtension(FileFound);
             return null;
@@ -230,7 +230,7 @@ namespace SiliverlightJavascriptIntelli
 
         private static string GetInheritedLongFileNameForEvent(string eventName)
         {
-            string FileSearchFormat = prefix_event + "_*" + eventName + extension;
+            string FileSearchFormat = prefix_event + "_*_" + eventName + extension;
             foreach (string FileFound in Directory.GetFiles(referencePath, FileSearchFormat))
                 return Path.GetFileNameWithoutExtension(FileFound);
             return null;

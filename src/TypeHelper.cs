@@ -59,7 +59,7 @@ namespace SiliverlightJavascriptIntelli
     }
     public static bool IsTypeNumber(Type type)
     {
-      string[] typeNumberArray = new string[] { "Int16", "Int32", "Int64", "decimal", "Double", "Number" };
+      string[] typeNumberArray = new string[] { "Int16", "Int32", "Int64", "Decimal", "Double", "Number" };
       return typeNumberArray.Contains(type.Name);
     }
     public static bool IsTypeInteger(Type type)
