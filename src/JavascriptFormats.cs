@@ -158,7 +158,7 @@ namespace SiliverlightJavascriptIntelli
         return new {0}(Host.content.createFromXaml(""<{0} />""));
     } catch (ex) {}
     if (Host.getHost)
-        return {0}.CreateNew(Host.getHost());
+        return {0}.createFromXaml(Host.getHost());
     return;
 }" + OneBreakLine;
             }

@@ -30,6 +30,7 @@ namespace SiliverlightJavascriptIntelli.Tests
             Assert.Contains("UIElement.prototype.get_opacity = function()\n{\n    /// <summary>Gets or sets how opaque the object is, from 0 to 1.</summary>", javascript);
             Assert.Contains("/// <param name=\"elementCollection\" type=\"Collection\" integer=\"False\" >The elements to insert.</param>", javascript);
             Assert.Contains("UIElement.prototype.get_isHitTestVisible = function()\n{\n    /// <summary></summary>", javascript);
+            Assert.Contains("    if (Host.getHost)\n        return UIElement.createFromXaml(Host.getHost());", javascript);
             Assert.Contains("try\n{\n    if (!Convert) \n\t    Convert = {};", javascript);
             Assert.Contains("    if (nameScope == null) nameScope = false;\n    TypeSafety({\"String\":xamlContent, \"Boolean\":nameScope});", javascript);
             Assert.DoesNotContain("FrameworkElement.prototype.get_opacity", javascript);
