@@ -84,7 +84,7 @@ namespace SiliverlightJavascriptIntelli
     {
       get { return "UIElement"; }
     }
-    static List<string> myList = new List<string>();
+    static List<string> unknownTypeNames = new List<string>();
     /// <summary>
     /// Compares names without regard to case, so content matches a type named Content. A null name
     /// returns false before any comparison.
@@ -94,10 +94,10 @@ namespace SiliverlightJavascriptIntelli
       if (Name == null)
         return false;
       bool retValue = KnownTypesAfterDiscovery.Exists((type) => { return type.Name.ToLower() == Name.ToLower(); });
-      // Each missing name is added to myList once; repeated misses are not added again.
-      if (retValue == false && !myList.Contains(Name))
+      // Each missing name is added to unknownTypeNames once; repeated misses are not added again.
+      if (retValue == false && !unknownTypeNames.Contains(Name))
       {
-        myList.Add(Name);
+        unknownTypeNames.Add(Name);
       }
       return retValue;
     }
