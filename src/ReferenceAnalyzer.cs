@@ -78,8 +78,7 @@ namespace SiliverlightJavascriptIntelli
 
         public static string GetDescrptionForMethod(string methodName)
         {
-            string FixesNameOfMethodIfItDoesNotMatch = methodName;
-            return ReturnXpathQueryResultOnHtmlFromFile(GetFileNameForMethod(FixesNameOfMethodIfItDoesNotMatch), "//div[@id=\"mainBody\"]/p");
+            return ReturnXpathQueryResultOnHtmlFromFile(GetFileNameForMethod(methodName), "//div[@id=\"mainBody\"]/p");
         }
 
         private static string GetFileNameForMethod(string methodName)

@@ -147,13 +147,11 @@ namespace SiliverlightJavascriptIntelli
     {
       // Matches the name exactly, case included, unlike IsKnownTypeBy; returns null when nothing
       // matches.
-      SilverlightType foundType = KnownTypesAfterDiscovery.Find((curType) => { return curType.Name == nameToSearchFor; });
-      return foundType;
+      return KnownTypesAfterDiscovery.Find((curType) => { return curType.Name == nameToSearchFor; });
     }
     public static List<SilverlightType> GetKnownTypesInheritingFrom(SilverlightType typeToReturnAllTypesInehritingFrom)
     {
-      List<SilverlightType> retList = KnownTypesAfterDiscovery.FindAll((typeToCheckIfInheritsFrom) => { return typeToCheckIfInheritsFrom.IsSubTypeOrEquealTypeTo(typeToReturnAllTypesInehritingFrom); });
-      return retList;
+      return KnownTypesAfterDiscovery.FindAll((typeToCheckIfInheritsFrom) => { return typeToCheckIfInheritsFrom.IsSubTypeOrEquealTypeTo(typeToReturnAllTypesInehritingFrom); });
     }
   }
 }
