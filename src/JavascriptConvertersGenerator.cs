@@ -384,10 +384,10 @@ namespace SiliverlightJavascriptIntelli
             return returnValue;
         }
 
-        private static String GetConverterForType(SilverlightType TypesToGenerateJavascriptFor)
+        private static String GetConverterForType(SilverlightType TypeToGenerateJavascriptFor)
         {
 
-            return StringHelper.Format(JavascriptFormats.ConverterFunctions, TypesToGenerateJavascriptFor.Name, "," + string.Join(",", TypesToGenerateJavascriptFor.AllTypeHierchy.ToArray()) + ",", StringHelper.ConvertToJSBool(TypesToGenerateJavascriptFor.CanBePrimitiveType));
+            return StringHelper.Format(JavascriptFormats.ConverterFunctions, TypeToGenerateJavascriptFor.Name, "," + string.Join(",", TypeToGenerateJavascriptFor.AllTypeHierchy.ToArray()) + ",", StringHelper.ConvertToJSBool(TypeToGenerateJavascriptFor.CanBePrimitiveType));
         }
 
 
